@@ -174,12 +174,13 @@ namespace Dalrotro.Common.PluginUtils
         #region SetFoldersAsync
         /// <summary>
         /// The filter passed in becomes the remembered filter, and its Document is replaced with
-        /// one holding only CustomerId. The caller's object is changed.
+        /// one holding CustomerId and the search text from the filter's Name. The caller's object
+        /// is changed.
         /// </summary>
         public async Task SetFoldersAsync(MatterDocumentModel filter)
         {
             _documentFilter = filter;
-            filter.Document = new DocumentModel { CustomerId = UserSession.CustomerId };
+            filter.Document = new DocumentModel { CustomerId = UserSession.CustomerId, Name = filter.Name };
 
             lstFolders.Items.Clear();
             lstFolders.SuspendLayout();
