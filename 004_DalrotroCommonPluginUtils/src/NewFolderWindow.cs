@@ -136,7 +136,7 @@ namespace Dalrotro.Common.PluginUtils
             // 
             // btnClose
             // 
-            this.btnClose.Location = new Point(390, 70);
+            this.btnClose.Location = new Point(390, 78);
             this.btnClose.Name = "btnClose";
             this.btnClose.Size = new Size(80, 31);
             this.btnClose.TabIndex = 2;
@@ -149,7 +149,7 @@ namespace Dalrotro.Common.PluginUtils
             this.btnSave.BackColor = SystemColors.Highlight;
             this.btnSave.FlatStyle = FlatStyle.Popup;
             this.btnSave.ForeColor = SystemColors.HighlightText;
-            this.btnSave.Location = new Point(294, 70);
+            this.btnSave.Location = new Point(294, 78);
             this.btnSave.Name = "btnSave";
             this.btnSave.Size = new Size(88, 28);
             this.btnSave.TabIndex = 1;
@@ -161,7 +161,7 @@ namespace Dalrotro.Common.PluginUtils
             // 
             this.validateErrorMessage.AutoSize = true;
             this.validateErrorMessage.ForeColor = Color.OrangeRed;
-            this.validateErrorMessage.Location = new Point(13, 78);
+            this.validateErrorMessage.Location = new Point(127, 52);
             this.validateErrorMessage.Name = "validateErrorMessage";
             this.validateErrorMessage.Text = "...";
             // 
@@ -169,7 +169,7 @@ namespace Dalrotro.Common.PluginUtils
             // 
             this.AutoScaleDimensions = new SizeF(8F, 16F);
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.ClientSize = new Size(490, 112);
+            this.ClientSize = new Size(490, 120);
             this.Controls.Add(this.validateErrorMessage);
             this.Controls.Add(this.lblFolderName);
             this.Controls.Add(this.txtFolderName);

@@ -40,19 +40,20 @@ namespace Dalrotro.Common.Tests
             }, null);
             if (!done.Task.Wait(TimeSpan.FromSeconds(60)))
                 throw new TimeoutException("The UI test did not finish.");
+            done.Task.GetAwaiter().GetResult();
         }
 
         /// <summary>
         /// Runs the action on the next form of type T once it is shown, from inside its own modal
         /// loop; the form is closed if the action fails.
         /// </summary>
-        public static Task OnDialog<T>(Func<T, Task> action) where T : Form
+        public static Task OnDialog<T>(Func<T, Task> action, string title = null) where T : Form
         {
             var done = new TaskCompletionSource<bool>();
             var timer = new System.Windows.Forms.Timer { Interval = 50 };
             timer.Tick += async (s, e) =>
             {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (title == null || f.Text == title));
                 if (form == null) return;
                 timer.Dispose();
                 try { await action(form); done.SetResult(true); }
