@@ -165,14 +165,14 @@ namespace LxServices
                 ["GET GetParentFolder"] = (a, body) =>
                 {
                     FolderModel folder = Folder(int.Parse(a[0]));
-                    return folder != null && folder.ParentFolderId.HasValue ? Copy(Folder(folder.ParentFolderId.Value)) : null;
+                    return folder == null ? null : Copy(Folder(folder.ParentFolderId));
                 },
                 ["GET GetFolder"] = (a, body) =>
                 {
                     FolderModel folder = Folder(int.Parse(a[0]));
                     if (folder == null) return null;
                     FolderModel answer = Copy(folder);
-                    answer.ParentFolder = folder.ParentFolderId.HasValue ? Copy(Folder(folder.ParentFolderId.Value)) : null;
+                    answer.ParentFolder = Copy(Folder(folder.ParentFolderId));
                     answer.Matter = MatterOf(folder.MatterId);
                     answer.User = UserOf(folder.CreatedBy);
                     return answer;
@@ -304,7 +304,10 @@ namespace LxServices
             return _data.Documents.FirstOrDefault(d => d.DocumentId == documentId);
         }
 
-        FolderModel Folder(int folderId)
+        /// <summary>
+        /// The folder of that id; null for a null id (the matter root).
+        /// </summary>
+        FolderModel Folder(int? folderId)
         {
             return _data.Folders.FirstOrDefault(f => f.FolderId == folderId);
         }
@@ -349,7 +352,7 @@ namespace LxServices
             MatterDocumentModel answer = Copy(matterDocument);
             answer.Document = DocumentOf(matterDocument.DocumentId);
             answer.Matter = MatterOf(matterDocument.MatterId);
-            answer.Folder = matterDocument.FolderId.HasValue ? Copy(Folder(matterDocument.FolderId.Value)) : null;
+            answer.Folder = Copy(Folder(matterDocument.FolderId));
             answer.LockedByUser = UserOf(matterDocument.LockedBy);
             return answer;
         }
@@ -358,7 +361,7 @@ namespace LxServices
         {
             DocumentModel document = Document(matterDocument.DocumentId);
             MatterModel matter = MatterOf(matterDocument.MatterId);
-            FolderModel folder = matterDocument.FolderId.HasValue ? Folder(matterDocument.FolderId.Value) : null;
+            FolderModel folder = Folder(matterDocument.FolderId);
             return new DocumentListModel
             {
                 MatterDocumentId = matterDocument.MatterDocumentId,
