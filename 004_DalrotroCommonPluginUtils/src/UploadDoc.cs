@@ -75,7 +75,6 @@ namespace Dalrotro.Common.PluginUtils
             List<MatterDocumentModel> matterDocuments = new List<MatterDocumentModel>();
             foreach (string filePath in lstFiles.Items)
             {
-                byte[] content = File.ReadAllBytes(filePath);
                 string fileName = Path.GetFileName(filePath);
                 matterDocuments.Add(new MatterDocumentModel
                 {
@@ -88,8 +87,7 @@ namespace Dalrotro.Common.PluginUtils
                         CustomerId = _session.CustomerId,
                         UploadedBy = _session.UserId,
                         ContentType = MimeMapping.GetMimeMapping(fileName),
-                        Size = Math.Round(content.Length / 1024m, 2),
-                        FileByteArray = content
+                        Size = Math.Round(new FileInfo(filePath).Length / 1024m, 2)
                     }
                 });
             }
@@ -102,6 +100,10 @@ namespace Dalrotro.Common.PluginUtils
                 validateErrorMessage.Text = string.Format("Already exists: {0}", existing.Value);
                 return;
             }
+
+            // The contents are read and sent only once no name is taken.
+            for (int i = 0; i < matterDocuments.Count; i++)
+                matterDocuments[i].Document.FileByteArray = File.ReadAllBytes((string)lstFiles.Items[i]);
 
             await _webRequest.UploadMultipleDocumentsAsync(matterDocuments);
 
