@@ -120,19 +120,19 @@ namespace Dalrotro.Common.PluginUtils
 
         #region GetSubFolders
         /// <summary>
-        /// These synchronous overloads exist so that they can be passed as
-        /// NewFolderWindow.ReloadFolder.
+        /// These void overloads exist so that they can be passed as NewFolderWindow.ReloadFolder.
+        /// They await the reload, so the UI thread stays free to finish it.
         /// </summary>
-        void GetSubFolders()
+        async void GetSubFolders()
         {
             Task task = SetFoldersAsync(_documentFilter);
-            task.Wait();
+            await task;
         }
 
-        void GetSubFolders(int folderId)
+        async void GetSubFolders(int folderId)
         {
             Task task = GetSubFoldersAsync(folderId);
-            task.Wait();
+            await task;
         }
 
         /// <summary>
@@ -147,7 +147,7 @@ namespace Dalrotro.Common.PluginUtils
             if (folderId > 0)
                 foldersAndDoc = await _webRequest.GetFoldersAndDocsByFolderId(folderId);
             else
-                foldersAndDoc = _webRequest.GetFoldersAndDocs(UserSession.CustomerId, Filter.MatterId, 0).Result;
+                foldersAndDoc = await _webRequest.GetFoldersAndDocs(UserSession.CustomerId, Filter.MatterId, 0);
 
 
             SetFoldersAndDocuments(foldersAndDoc.Folders, foldersAndDoc.MatterDocuments);

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Dalrotro.Common.Data;
 using System.IO;
+using System.Threading.Tasks;
 using Dalrotro.Common.ServiceHelper;
 
 namespace Dalrotro.Common.PluginUtils
@@ -56,9 +57,9 @@ namespace Dalrotro.Common.PluginUtils
             txtDocumentName.Text = Path.GetFileNameWithoutExtension(matterDocument.DocumentName);
         }
 
-        public async void UpdateDocumentName(string documentName)
+        public async Task<bool> UpdateDocumentName(string documentName)
         {
-            await _webRequest.RenameDocument(_matterDocument.DocumentId, documentName);
+            return await _webRequest.RenameDocument(_matterDocument.DocumentId, documentName);
         }
 
         private async void btnSaveName_Click(object sender, EventArgs e)
@@ -91,7 +92,11 @@ namespace Dalrotro.Common.PluginUtils
                 return;
             }
 
-            UpdateDocumentName(documentNameWithExtension);
+            if (!await UpdateDocumentName(documentNameWithExtension))
+            {
+                validateErrorMessage.Text = string.Format("The document could not be renamed to '{0}'.", documentNameWithExtension);
+                return;
+            }
 
             Close();
             this.Dispose();

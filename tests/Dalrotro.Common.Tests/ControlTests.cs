@@ -204,6 +204,15 @@ namespace Dalrotro.Common.Tests
                 Menu("Engagement letter.docx", "renameDocumentToolStripMenuItem");
                 await dialog;
                 await Ui.Until(() => _web.GetDocumentDetails(1).Result.Name == "Letter of engagement.docx");
+
+                // A rename the service refuses, of a document it no longer holds, keeps the dialog open.
+                dialog = Ui.OnDialog<RenameDocument>(async form =>
+                {
+                    await Save(form, "txtDocumentName", "Memo", "btnSaveName", "The document could not be renamed to 'Memo.docx'.");
+                    Ui.Click(form, "btnClose");
+                });
+                new RenameDocument(new DocumentListModel { DocumentId = 99, MatterId = 1, DocumentName = "Removed.docx" }).ShowDialog();
+                await dialog;
             });
         }
 
