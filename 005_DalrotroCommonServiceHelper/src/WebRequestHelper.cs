@@ -286,9 +286,9 @@ namespace Dalrotro.Common.ServiceHelper
                 var buffer = Encoding.UTF8.GetBytes(myContent);
                 var byteContent = new ByteArrayContent(buffer);
                 byteContent.Headers.ContentType = new MediaTypeHeaderValue("application/json");
-                // The HTTP status is not checked; an error page body is handed to the JSON
-                // deserializer.
+                // An error status throws HttpRequestException rather than being read as an answer.
                 var result = await client.PostAsync(requestUri, byteContent);
+                result.EnsureSuccessStatusCode();
                 var resultContent = await result.Content.ReadAsStringAsync();
                 // An empty body yields default(T); non-JSON text makes DeserializeObject throw.
                 T type = JsonConvert.DeserializeObject<T>(resultContent);
@@ -322,8 +322,9 @@ namespace Dalrotro.Common.ServiceHelper
                 // .Result blocks the calling thread until the response arrives; on a UI thread
                 // with a synchronization context this can deadlock.
                 var response = client.GetAsync(requestUri).Result;
+                response.EnsureSuccessStatusCode();
                 var resultContent = await response.Content.ReadAsStringAsync();
-                // As with POST, the status is ignored and an empty body gives default(T).
+                // As with POST, an error status has thrown above and an empty body gives default(T).
                 T type = JsonConvert.DeserializeObject<T>(resultContent);
                 return type;
             }

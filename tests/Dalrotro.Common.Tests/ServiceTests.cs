@@ -1,6 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Net.Http;
 using System.Threading.Tasks;
+using Dalrotro.Common.Configuration;
 using Dalrotro.Common.Data;
 using Dalrotro.Common.ServiceHelper;
 using Xunit;
@@ -78,6 +81,17 @@ namespace Dalrotro.Common.Tests
             Assert.Equal("/Drafts/Exhibits", (await _web.GetFolder(folderId)).FolderNameWithParent);
             Assert.Equal(new[] { "Pleadings", "Correspondence", "Evidence" }, (await _web.GetFolders(1, 1, true)).Select(f => f.Text));
             Assert.Equal("Exhibits", (await _web.GetSubFolders(2)).Single().Text);
+
+            // A service that answers with an error status fails the call, GET and POST alike.
+            _service.Stop();
+            using (var failing = new HttpListener())
+            {
+                failing.Prefixes.Add(ApplicationConfiguration.ServiceUri);
+                failing.Start();
+                Task answers = Task.Run(() => { for (int i = 0; i < 2; i++) { HttpListenerResponse response = failing.GetContext().Response; response.StatusCode = 500; response.Close(); } });
+                await Assert.ThrowsAsync<HttpRequestException>(() => _web.GetFolder(folderId));
+                await Assert.ThrowsAsync<HttpRequestException>(() => _web.FolderExistsAsync(new FolderModel { MatterId = 1, Name = "Evidence" }));
+            }
         }
 
         [Fact]

@@ -10,7 +10,7 @@ namespace Dalrotro.Common.Tests
     /// </summary>
     public abstract class StandInTest : IDisposable
     {
-        readonly LxServicesStandIn _service = new LxServicesStandIn(new Uri(ApplicationConfiguration.ServiceUri).Port);
+        protected readonly LxServicesStandIn _service = new LxServicesStandIn(new Uri(ApplicationConfiguration.ServiceUri).Port);
 
         protected StandInTest()
         {
