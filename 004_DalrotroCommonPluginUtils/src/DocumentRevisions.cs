@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Dalrotro.Common.ServiceHelper;
 using Dalrotro.Common.Data;
@@ -53,7 +54,8 @@ namespace Dalrotro.Common.PluginUtils
         {
             RevisionAndPreviewModel resultModel = new RevisionAndPreviewModel();
 
-            var task = _webRequest.GetDocumentRevisions(matterDocumentId);
+            // Fetched on a pool thread, as the wait below holds the UI thread.
+            var task = Task.Run(() => _webRequest.GetDocumentRevisions(matterDocumentId));
 
             try
             {

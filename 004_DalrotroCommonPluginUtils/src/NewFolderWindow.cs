@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Dalrotro.Common.Data;
 using Dalrotro.Common.ServiceHelper;
@@ -54,7 +55,9 @@ namespace Dalrotro.Common.PluginUtils
             InitializeComponent();
 
             this.Text = "Rename Folder";
-            _folder = folderId > 0 ? _webRequest.GetFolder(folderId).Result : null;
+            // Fetched on a pool thread: the request resumes on the UI thread's context, which
+            // waiting here would hold.
+            _folder = folderId > 0 ? Task.Run(() => _webRequest.GetFolder(folderId)).Result : null;
 
             if (_folder == null)
             {

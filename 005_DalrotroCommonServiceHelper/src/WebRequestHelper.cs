@@ -319,9 +319,7 @@ namespace Dalrotro.Common.ServiceHelper
             string requestUri = string.Format("/api/lxservices/{0}", webMethodName);
             using (var client = new HttpClient() { BaseAddress = new Uri(_baseAddress) })
             {
-                // .Result blocks the calling thread until the response arrives; on a UI thread
-                // with a synchronization context this can deadlock.
-                var response = client.GetAsync(requestUri).Result;
+                var response = await client.GetAsync(requestUri);
                 response.EnsureSuccessStatusCode();
                 var resultContent = await response.Content.ReadAsStringAsync();
                 // As with POST, an error status has thrown above and an empty body gives default(T).

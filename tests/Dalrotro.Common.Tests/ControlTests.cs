@@ -203,7 +203,7 @@ namespace Dalrotro.Common.Tests
                 });
                 Menu("Engagement letter.docx", "renameDocumentToolStripMenuItem");
                 await dialog;
-                await Ui.Until(() => _web.GetDocumentDetails(1).Result.Name == "Letter of engagement.docx");
+                Assert.Equal("Letter of engagement.docx", (await _web.GetDocumentDetails(1)).Name);
 
                 // A rename the service refuses, of a document it no longer holds, keeps the dialog open.
                 dialog = Ui.OnDialog<RenameDocument>(async form =>
