@@ -23,7 +23,7 @@ namespace Dalrotro.Common.Configuration
         {
             get
             {
-                return (ConfigurationManager.AppSettings[_PRODUCTION_URI_KEY]!=null ) ? ConfigurationManager.AppSettings[_PRODUCTION_URI_KEY].ToString() : "";
+                return (ConfigurationManager.AppSettings[_PRODUCTION_URI_KEY]!=null ) ? ConfigurationManager.AppSettings[_PRODUCTION_URI_KEY] : "";
             }
         }
         public static String TestServiceUri
@@ -31,7 +31,7 @@ namespace Dalrotro.Common.Configuration
 
             get
             {
-                return (ConfigurationManager.AppSettings[_TEST_URI_KEY] != null) ? ConfigurationManager.AppSettings[_TEST_URI_KEY].ToString() : "";
+                return (ConfigurationManager.AppSettings[_TEST_URI_KEY] != null) ? ConfigurationManager.AppSettings[_TEST_URI_KEY] : "";
             }
         }
         public static String ServiceUri

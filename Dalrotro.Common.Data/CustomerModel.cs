@@ -47,7 +47,7 @@ namespace Dalrotro.Common.Data
                 // Offers only 5 and 6 as options, with the value and the text both set to the
                 // number.
                 for (int i = 5; i <= 6; i++)
-                    weekdays.Add(new DropDownItem { Value = Convert.ToInt16(i.ToString()), Text = i.ToString() });
+                    weekdays.Add(new DropDownItem { Value = i, Text = i.ToString() });
                 return weekdays;
             }
         }

@@ -12,9 +12,7 @@ namespace Dalrotro.Common.Formatting
         {
             // InvariantCulture keeps "/" as the separator whatever the current culture is. Day and
             // month are always two digits.
-            string formatted = Convert.ToDateTime(value).ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
-
-            return formatted;
+            return value.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
         }
     }
 }

@@ -9,31 +9,22 @@ namespace Dalrotro.Common.Formatting
             // Only the minute remainder is rounded to two places, so 95 minutes gives 1 + 0.58 =
             // 1.58. Negative input is not clamped here. Integer division and % truncate toward
             // zero, so -95 gives -1.58.
-            decimal timeInHHMMFormat;
-            timeInHHMMFormat = 0;
-
             int hour = timeValueInMinutes / 60;
 
             int minutes = timeValueInMinutes % 60;
 
-            timeInHHMMFormat = hour + Math.Round((Convert.ToDecimal(minutes) / 60), 2);
-
-            return timeInHHMMFormat;
+            return hour + Math.Round((Convert.ToDecimal(minutes) / 60), 2);
         }
 
         public static string ConvertToHHMMFormat(int timeValueInMinutes)
         {
-            string timeInHHMMFormat = "";
-
             timeValueInMinutes = timeValueInMinutes > 0 ? timeValueInMinutes : 0;
 
             int hour = timeValueInMinutes / 60;
 
             int minutes = timeValueInMinutes % 60;
 
-            timeInHHMMFormat = string.Format("{0}:{1}", hour, minutes.ToString().PadLeft(2, '0'));
-
-            return timeInHHMMFormat;
+            return string.Format("{0}:{1}", hour, minutes.ToString().PadLeft(2, '0'));
         }
     }
 }

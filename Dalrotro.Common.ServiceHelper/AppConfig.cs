@@ -26,9 +26,8 @@ namespace Dalrotro.Common.ServiceHelper
             {
                 // A missing or empty "sandBoxMode" means production; any other value must parse as
                 // a boolean or Convert.ToBoolean throws FormatException.
-                bool sanboxmode = !string.IsNullOrEmpty(ConfigurationManager.AppSettings[_SAND_BOX_MODE_KEY]) ? 
+                return !string.IsNullOrEmpty(ConfigurationManager.AppSettings[_SAND_BOX_MODE_KEY]) ? 
                     System.Convert.ToBoolean(ConfigurationManager.AppSettings[_SAND_BOX_MODE_KEY]) : false;
-                return sanboxmode;
             }
         }
 
@@ -61,8 +60,8 @@ namespace Dalrotro.Common.ServiceHelper
             {
                 // Sandbox mode picks the test address; otherwise the production address is used.
                 if(!SandBoxMode)
-                    return ProdServiceUrl + "";
-                return TestServiceUrl + "";
+                    return ProdServiceUrl;
+                return TestServiceUrl;
             }
         }
 
@@ -71,8 +70,7 @@ namespace Dalrotro.Common.ServiceHelper
             get
             {
                 // No fallback here: returns null when the key is absent.
-                string url = ConfigurationManager.AppSettings[_HUB_PROXY_URL];
-                return url;
+                return ConfigurationManager.AppSettings[_HUB_PROXY_URL];
             }
         }
     }

@@ -121,8 +121,7 @@ namespace Dalrotro.Common.ServiceHelper
 
         public async Task<DocumentListingModel> SearchDocuments(MatterDocumentModel documentFilterModel)
         {
-            string requestUri = "SearchDocuments";
-            return await DoPostRequestAsync<DocumentListingModel>(requestUri, documentFilterModel);
+            return await DoPostRequestAsync<DocumentListingModel>("SearchDocuments", documentFilterModel);
         }
 
         /// <summary>
@@ -291,8 +290,7 @@ namespace Dalrotro.Common.ServiceHelper
                 result.EnsureSuccessStatusCode();
                 var resultContent = await result.Content.ReadAsStringAsync();
                 // An empty body yields default(T); non-JSON text makes DeserializeObject throw.
-                T type = JsonConvert.DeserializeObject<T>(resultContent);
-                return type;
+                return JsonConvert.DeserializeObject<T>(resultContent);
             }
         }
 
@@ -309,7 +307,7 @@ namespace Dalrotro.Common.ServiceHelper
                 byte[] buffer = Encoding.UTF8.GetBytes(myContent);
 
                 // UploadData posts by default and throws WebException on an error status.
-                var response = client.UploadData(requestUri, buffer);
+                client.UploadData(requestUri, buffer);
             }
         }
 
@@ -323,8 +321,7 @@ namespace Dalrotro.Common.ServiceHelper
                 response.EnsureSuccessStatusCode();
                 var resultContent = await response.Content.ReadAsStringAsync();
                 // As with POST, an error status has thrown above and an empty body gives default(T).
-                T type = JsonConvert.DeserializeObject<T>(resultContent);
-                return type;
+                return JsonConvert.DeserializeObject<T>(resultContent);
             }
         }
         #endregion
