@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using Dalrotro.Common.Data;
 using Dalrotro.Common.ServiceHelper;
 using Dalrotro.Common.Formatting;
-using System.IO;
 
 namespace Dalrotro.Common.PluginUtils
 {
@@ -125,14 +124,12 @@ namespace Dalrotro.Common.PluginUtils
         /// </summary>
         async void GetSubFolders()
         {
-            Task task = SetFoldersAsync(_documentFilter);
-            await task;
+            await SetFoldersAsync(_documentFilter);
         }
 
         async void GetSubFolders(int folderId)
         {
-            Task task = GetSubFoldersAsync(folderId);
-            await task;
+            await GetSubFoldersAsync(folderId);
         }
 
         /// <summary>
@@ -142,7 +139,7 @@ namespace Dalrotro.Common.PluginUtils
         /// </summary>
         public async Task GetSubFoldersAsync(int folderId)
         {
-            DocumentListingModel foldersAndDoc = new DocumentListingModel();
+            DocumentListingModel foldersAndDoc;
             ShowProgressBarDelegate(true);
             if (folderId > 0)
                 foldersAndDoc = await _webRequest.GetFoldersAndDocsByFolderId(folderId);
@@ -163,7 +160,7 @@ namespace Dalrotro.Common.PluginUtils
         {
             foreach (ListViewItem item in lstFolders.Items)
             {
-                if(item.ImageIndex != 1 && (object)(DocumentListModel)item.Tag == (object)document)
+                if(item.ImageIndex != 1 && item.Tag == document)
                     item.Checked = false;
             }
 
@@ -217,7 +214,7 @@ namespace Dalrotro.Common.PluginUtils
             else if (string.IsNullOrEmpty(filter.Document.Name) && filter.MatterId > 0)
             {
                 // A null or non-positive FolderId means the matter root, sent as 0.
-                int folderId = filter.FolderId.HasValue && Convert.ToInt32(filter.FolderId) > 0 ? Convert.ToInt32(filter.FolderId) : 0;
+                int folderId = filter.FolderId.HasValue && filter.FolderId.Value > 0 ? filter.FolderId.Value : 0;
                 foldersAndDocs = await _webRequest.GetFoldersAndDocs(UserSession.CustomerId, filter.MatterId, folderId);
             }
             
@@ -416,7 +413,6 @@ namespace Dalrotro.Common.PluginUtils
 
             long matterDocumentId = ((DocumentListModel)lstFolders.SelectedItems[0].Tag).MatterDocumentId;
             string documentName = lstFolders.SelectedItems[0].Text;
-            string extension = Path.GetExtension(documentName);
             bool allowedToOpen = PluginUtils.IsThisFileAllowedToOpen(documentName, UserSession.OfficeAppType);
             
             if(!allowedToOpen)
@@ -425,7 +421,7 @@ namespace Dalrotro.Common.PluginUtils
                 return;
             }
 
-            var matterDocument = await _webRequest.GetMatterDocument(matterDocumentId);
+            await _webRequest.GetMatterDocument(matterDocumentId);
             OpenDocumentDelegate(documentId, matterDocumentId);
         }
 
@@ -444,8 +440,8 @@ namespace Dalrotro.Common.PluginUtils
             if (lstFolders.SelectedItems != null && lstFolders.SelectedItems.Count > 0 && lstFolders.SelectedItems[0].ImageIndex != 1)
             {
                 DocumentListModel doc = (DocumentListModel)lstFolders.SelectedItems[0].Tag;
-                DocumentRevisions docDetails = new DocumentRevisions(doc);
-                docDetails.Show();
+                DocumentRevisions revisions = new DocumentRevisions(doc);
+                revisions.Show();
             }
         }
 
@@ -520,7 +516,7 @@ namespace Dalrotro.Common.PluginUtils
             }
         }
 
-        private async void renameFolderToolStripMenuItem_Click(object sender, EventArgs e)
+        private void renameFolderToolStripMenuItem_Click(object sender, EventArgs e)
         {
             NewFolderWindow renameFolder = new NewFolderWindow(_selectedFolderId);
             renameFolder.ReloadFolderDelegate = new NewFolderWindow.ReloadFolder(GetSubFolders);
