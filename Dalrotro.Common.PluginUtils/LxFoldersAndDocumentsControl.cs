@@ -319,7 +319,7 @@ namespace Dalrotro.Common.PluginUtils
                         renameFolderToolStripMenuItem.Visible = false;
                         renameDocumentToolStripMenuItem.Visible = true;
 
-                        downloadToolStripMenuItem.Visible = true;
+                        openToolStripMenuItem.Visible = true;
                         viewRevisionsToolStripMenuItem.Visible = true;
                         toolStripViewInfo.Visible = true;
 
@@ -328,7 +328,7 @@ namespace Dalrotro.Common.PluginUtils
                     {
                         renameFolderToolStripMenuItem.Visible = true;
                         renameDocumentToolStripMenuItem.Visible = false;
-                        downloadToolStripMenuItem.Visible = false;
+                        openToolStripMenuItem.Visible = false;
                         viewRevisionsToolStripMenuItem.Visible = false;
                         toolStripViewInfo.Visible = false;
                     }
@@ -399,7 +399,7 @@ namespace Dalrotro.Common.PluginUtils
         /// The cast below assumes a document row. It relies on the right-click handler hiding this
         /// item while a folder is focused.
         /// </summary>
-        private async void downloadToolStripMenuItem_Click(object sender, EventArgs e)
+        private async void openToolStripMenuItem_Click(object sender, EventArgs e)
         {
             if (lstFolders.SelectedItems == null)
                 return;

@@ -295,12 +295,12 @@ namespace Dalrotro.Common.Tests
             Ui.Run(async () =>
             {
                 await Browse(1);
-                Menu("Engagement letter.docx", "downloadToolStripMenuItem");
+                Menu("Engagement letter.docx", "openToolStripMenuItem");
                 await Ui.Until(() => _opened.Count == 1);
                 Assert.Equal("1 1", _opened.Single());
 
                 Task message = Ui.OnDialog<Form>(form => { form.Close(); return Task.CompletedTask; }, "LxDocs");
-                Menu("Case budget.xlsx", "downloadToolStripMenuItem");
+                Menu("Case budget.xlsx", "openToolStripMenuItem");
                 await message;
                 Assert.Single(_opened);
             });
