@@ -15,20 +15,13 @@ namespace Dalrotro.Common.PluginUtils
 
         private DataGridView dataGridView1;
         private ColorDialog colorDialog1;
-        /// <summary>
-        /// The new keyword hides Form.Close, so inside this class Close is the button.
-        /// </summary>
-        private new Button Close;
+        private Button btnClose;
         private SplitContainer splitContainer1;
         private Label lblMessage;
-        /// <summary>
-        /// The new keyword hides Form.Name, so this.Name is the grid column and the form's own Name
-        /// is never set.
-        /// </summary>
-        private new DataGridViewTextBoxColumn Name;
-        private DataGridViewTextBoxColumn UploadedDB;
-        private DataGridViewTextBoxColumn Date;
-        private DataGridViewTextBoxColumn Doument;
+        private DataGridViewTextBoxColumn colName;
+        private DataGridViewTextBoxColumn colUploadedBy;
+        private DataGridViewTextBoxColumn colDate;
+        private DataGridViewTextBoxColumn colSize;
 
         private IContainer components = null;
 
@@ -52,7 +45,7 @@ namespace Dalrotro.Common.PluginUtils
 
         private void LoadRevisions(long matterDocumentId)
         {
-            RevisionAndPreviewModel resultModel = new RevisionAndPreviewModel();
+            RevisionAndPreviewModel resultModel;
 
             // Fetched on a pool thread, as the wait below holds the UI thread.
             var task = Task.Run(() => _webRequest.GetDocumentRevisions(matterDocumentId));
@@ -79,13 +72,12 @@ namespace Dalrotro.Common.PluginUtils
             dataGridView1.DataSource = revisionList.ToList();
 
             // For example, three revisions show "3 Revisions".
-            lblMessage.Text = string.Format($"{revisionList.Count()} Revisions");
+            lblMessage.Text = $"{revisionList.Count()} Revisions";
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void btnClose_Click(object sender, EventArgs e)
         {
-            // base.Close() is needed because Close is the hidden button field.
-            base.Close();
+            Close();
 
             this.Dispose();
         }
@@ -102,12 +94,12 @@ namespace Dalrotro.Common.PluginUtils
         private void InitializeComponent()
         {
             this.dataGridView1 = new DataGridView();
-            this.Name = new DataGridViewTextBoxColumn();
-            this.UploadedDB = new DataGridViewTextBoxColumn();
-            this.Date = new DataGridViewTextBoxColumn();
-            this.Doument = new DataGridViewTextBoxColumn();
+            this.colName = new DataGridViewTextBoxColumn();
+            this.colUploadedBy = new DataGridViewTextBoxColumn();
+            this.colDate = new DataGridViewTextBoxColumn();
+            this.colSize = new DataGridViewTextBoxColumn();
             this.colorDialog1 = new ColorDialog();
-            this.Close = new Button();
+            this.btnClose = new Button();
             this.splitContainer1 = new SplitContainer();
             this.lblMessage = new Label();
             ((ISupportInitialize)(this.dataGridView1)).BeginInit();
@@ -124,10 +116,10 @@ namespace Dalrotro.Common.PluginUtils
             this.dataGridView1.BackgroundColor = SystemColors.Control;
             this.dataGridView1.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             this.dataGridView1.Columns.AddRange(new DataGridViewColumn[] {
-                this.Name,
-                this.UploadedDB,
-                this.Date,
-                this.Doument});
+                this.colName,
+                this.colUploadedBy,
+                this.colDate,
+                this.colSize});
             this.dataGridView1.Dock = DockStyle.Fill;
             this.dataGridView1.Location = new Point(0, 0);
             this.dataGridView1.Margin = new Padding(4);
@@ -138,43 +130,43 @@ namespace Dalrotro.Common.PluginUtils
             this.dataGridView1.Size = new Size(949, 315);
             this.dataGridView1.TabIndex = 1;
             // 
-            // Name
+            // colName
             // 
-            this.Name.DataPropertyName = "Name";
-            this.Name.HeaderText = "Name";
-            this.Name.Name = "Name";
-            this.Name.Width = 200;
+            this.colName.DataPropertyName = "Name";
+            this.colName.HeaderText = "Name";
+            this.colName.Name = "colName";
+            this.colName.Width = 200;
             // 
-            // UploadedDB
+            // colUploadedBy
             // 
-            this.UploadedDB.DataPropertyName = "FullName";
-            this.UploadedDB.HeaderText = "Uploaded By";
-            this.UploadedDB.Name = "UploadedDB";
-            this.UploadedDB.Width = 200;
+            this.colUploadedBy.DataPropertyName = "FullName";
+            this.colUploadedBy.HeaderText = "Uploaded By";
+            this.colUploadedBy.Name = "colUploadedBy";
+            this.colUploadedBy.Width = 200;
             // 
-            // Date
+            // colDate
             // 
-            this.Date.DataPropertyName = "Date";
-            this.Date.HeaderText = "Date";
-            this.Date.Name = "Date";
-            this.Date.Width = 150;
+            this.colDate.DataPropertyName = "Date";
+            this.colDate.HeaderText = "Date";
+            this.colDate.Name = "colDate";
+            this.colDate.Width = 150;
             // 
-            // Doument
+            // colSize
             // 
-            this.Doument.DataPropertyName = "Size";
-            this.Doument.HeaderText = "Size";
-            this.Doument.Name = "Doument";
+            this.colSize.DataPropertyName = "Size";
+            this.colSize.HeaderText = "Size";
+            this.colSize.Name = "colSize";
             // 
-            // Close
+            // btnClose
             // 
-            this.Close.Location = new Point(836, 21);
-            this.Close.Margin = new Padding(4);
-            this.Close.Name = "Close";
-            this.Close.Size = new Size(100, 28);
-            this.Close.TabIndex = 2;
-            this.Close.Text = "Close";
-            this.Close.UseVisualStyleBackColor = true;
-            this.Close.Click += new EventHandler(this.button1_Click);
+            this.btnClose.Location = new Point(836, 21);
+            this.btnClose.Margin = new Padding(4);
+            this.btnClose.Name = "btnClose";
+            this.btnClose.Size = new Size(100, 28);
+            this.btnClose.TabIndex = 2;
+            this.btnClose.Text = "Close";
+            this.btnClose.UseVisualStyleBackColor = true;
+            this.btnClose.Click += new EventHandler(this.btnClose_Click);
             // 
             // splitContainer1
             // 
@@ -185,7 +177,7 @@ namespace Dalrotro.Common.PluginUtils
             this.splitContainer1.Orientation = Orientation.Horizontal;
             this.splitContainer1.Panel1.Controls.Add(this.dataGridView1);
             this.splitContainer1.Panel2.Controls.Add(this.lblMessage);
-            this.splitContainer1.Panel2.Controls.Add(this.Close);
+            this.splitContainer1.Panel2.Controls.Add(this.btnClose);
             this.splitContainer1.Size = new Size(949, 382);
             this.splitContainer1.SplitterDistance = 315;
             this.splitContainer1.SplitterWidth = 5;

@@ -230,7 +230,7 @@ namespace Dalrotro.Common.Tests
                     grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value + " " + r.Cells[1].Value + " " + r.Cells[3].Value));
                 Assert.Equal(new DateTime(2026, 2, 1, 10, 0, 0), grid.Rows[0].Cells[2].Value);
                 Assert.Equal("2 Revisions", Ui.Get<Label>(revisions, "lblMessage").Text);
-                Ui.Click(revisions, "Close");
+                Ui.Click(revisions, "btnClose");
                 Assert.True(revisions.IsDisposed);
             });
         }
