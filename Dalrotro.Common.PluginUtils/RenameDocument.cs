@@ -21,11 +21,11 @@ namespace Dalrotro.Common.PluginUtils
 
         private Label lblOldDocumentName;
         private TextBox txtDocumentName;
-        private Label txtDynamicName;
-        private Label txtDynamicOldName;
+        private Label lblDocumentNameCaption;
+        private Label lblOldNameCaption;
         private Button btnClose;
         private Button btnSaveName;
-        private Label lblExtention;
+        private Label lblExtension;
         private Label validateErrorMessage;
 
         private IContainer components = null;
@@ -48,7 +48,7 @@ namespace Dalrotro.Common.PluginUtils
 
             // The extension comes from the current name. For example, "Brief.docx" shows ".docx"
             // beside the box, and the box holds "Brief".
-            lblExtention.Text = Path.GetExtension(matterDocument.DocumentName);
+            lblExtension.Text = Path.GetExtension(matterDocument.DocumentName);
 
             _matterDocument = matterDocument;
 
@@ -66,15 +66,15 @@ namespace Dalrotro.Common.PluginUtils
         {
             string documentName = _matterDocument.DocumentName;
 
-            string extention = Path.GetExtension(documentName);
+            string extension = Path.GetExtension(documentName);
 
-            lblExtention.Text = extention;
+            lblExtension.Text = extension;
 
             // The text is trimmed before the empty check, so a name of only spaces is refused. The
             // extension is then appended, so " Reply " becomes "Reply.docx".
             string newDocumentName = txtDocumentName.Text.Trim();
 
-            string documentNameWithExtension = newDocumentName + extention;
+            string documentNameWithExtension = newDocumentName + extension;
 
             if(newDocumentName.Length == 0)
             {
@@ -119,26 +119,26 @@ namespace Dalrotro.Common.PluginUtils
 
         private void InitializeComponent()
         {
-            this.lblExtention = new Label();
+            this.lblExtension = new Label();
             this.lblOldDocumentName = new Label();
             this.txtDocumentName = new TextBox();
-            this.txtDynamicName = new Label();
-            this.txtDynamicOldName = new Label();
+            this.lblDocumentNameCaption = new Label();
+            this.lblOldNameCaption = new Label();
             this.btnClose = new Button();
             this.btnSaveName = new Button();
             this.validateErrorMessage = new Label();
             this.SuspendLayout();
             // 
-            // lblExtention
+            // lblExtension
             // 
-            this.lblExtention.AutoSize = true;
-            this.lblExtention.Font = new Font("Microsoft Sans Serif", 9.75F, FontStyle.Bold, GraphicsUnit.Point, 0);
-            this.lblExtention.Location = new Point(521, 27);
-            this.lblExtention.Margin = new Padding(4, 0, 4, 0);
-            this.lblExtention.Name = "lblExtention";
-            this.lblExtention.Size = new Size(24, 20);
-            this.lblExtention.TabIndex = 5;
-            this.lblExtention.Text = "...";
+            this.lblExtension.AutoSize = true;
+            this.lblExtension.Font = new Font("Microsoft Sans Serif", 9.75F, FontStyle.Bold, GraphicsUnit.Point, 0);
+            this.lblExtension.Location = new Point(521, 27);
+            this.lblExtension.Margin = new Padding(4, 0, 4, 0);
+            this.lblExtension.Name = "lblExtension";
+            this.lblExtension.Size = new Size(24, 20);
+            this.lblExtension.TabIndex = 5;
+            this.lblExtension.Text = "...";
             // 
             // lblOldDocumentName
             // 
@@ -158,25 +158,25 @@ namespace Dalrotro.Common.PluginUtils
             this.txtDocumentName.Size = new Size(372, 22);
             this.txtDocumentName.TabIndex = 3;
             // 
-            // txtDynamicName
+            // lblDocumentNameCaption
             // 
-            this.txtDynamicName.AutoSize = true;
-            this.txtDynamicName.Location = new Point(22, 27);
-            this.txtDynamicName.Margin = new Padding(4, 0, 4, 0);
-            this.txtDynamicName.Name = "txtDynamicName";
-            this.txtDynamicName.Size = new Size(121, 17);
-            this.txtDynamicName.TabIndex = 2;
-            this.txtDynamicName.Text = "Document Name: ";
+            this.lblDocumentNameCaption.AutoSize = true;
+            this.lblDocumentNameCaption.Location = new Point(22, 27);
+            this.lblDocumentNameCaption.Margin = new Padding(4, 0, 4, 0);
+            this.lblDocumentNameCaption.Name = "lblDocumentNameCaption";
+            this.lblDocumentNameCaption.Size = new Size(121, 17);
+            this.lblDocumentNameCaption.TabIndex = 2;
+            this.lblDocumentNameCaption.Text = "Document Name: ";
             // 
-            // txtDynamicOldName
+            // lblOldNameCaption
             // 
-            this.txtDynamicOldName.AutoSize = true;
-            this.txtDynamicOldName.Location = new Point(64, 71);
-            this.txtDynamicOldName.Margin = new Padding(4, 0, 4, 0);
-            this.txtDynamicOldName.Name = "txtDynamicOldName";
-            this.txtDynamicOldName.Size = new Size(79, 17);
-            this.txtDynamicOldName.TabIndex = 1;
-            this.txtDynamicOldName.Text = "Old Name: ";
+            this.lblOldNameCaption.AutoSize = true;
+            this.lblOldNameCaption.Location = new Point(64, 71);
+            this.lblOldNameCaption.Margin = new Padding(4, 0, 4, 0);
+            this.lblOldNameCaption.Name = "lblOldNameCaption";
+            this.lblOldNameCaption.Size = new Size(79, 17);
+            this.lblOldNameCaption.TabIndex = 1;
+            this.lblOldNameCaption.Text = "Old Name: ";
             // 
             // btnClose
             // 
@@ -221,13 +221,13 @@ namespace Dalrotro.Common.PluginUtils
             this.AutoValidate = AutoValidate.EnableAllowFocusChange;
             this.ClientSize = new Size(600, 154);
             this.Controls.Add(this.validateErrorMessage);
-            this.Controls.Add(this.lblExtention);
+            this.Controls.Add(this.lblExtension);
             this.Controls.Add(this.lblOldDocumentName);
             this.Controls.Add(this.btnSaveName);
             this.Controls.Add(this.txtDocumentName);
             this.Controls.Add(this.btnClose);
-            this.Controls.Add(this.txtDynamicName);
-            this.Controls.Add(this.txtDynamicOldName);
+            this.Controls.Add(this.lblDocumentNameCaption);
+            this.Controls.Add(this.lblOldNameCaption);
             this.FormBorderStyle = FormBorderStyle.FixedSingle;
             this.Margin = new Padding(4);
             this.MaximizeBox = false;
