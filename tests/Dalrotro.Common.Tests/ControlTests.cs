@@ -192,7 +192,18 @@ namespace Dalrotro.Common.Tests
             Ui.Run(async () =>
             {
                 await Browse(1);
+                // A rename the service refuses, of a document it no longer holds, keeps the dialog open.
+                // Shown first: a dialog shown right after another closes may still be inside the
+                // closed one's modal loop, which Mono then ends at once.
                 Task dialog = Ui.OnDialog<RenameDocument>(async form =>
+                {
+                    await Save(form, "txtDocumentName", "Memo", "btnSaveName", "The document could not be renamed to 'Memo.docx'.");
+                    Ui.Click(form, "btnClose");
+                });
+                new RenameDocument(new DocumentListModel { DocumentId = 99, MatterId = 1, DocumentName = "Removed.docx" }).ShowDialog();
+                await dialog;
+
+                dialog = Ui.OnDialog<RenameDocument>(async form =>
                 {
                     Assert.Equal("Engagement letter", Ui.Get<TextBox>(form, "txtDocumentName").Text);
                     await Save(form, "txtDocumentName", " ", "btnSaveName", "Document name required.");
@@ -204,15 +215,6 @@ namespace Dalrotro.Common.Tests
                 Menu("Engagement letter.docx", "renameDocumentToolStripMenuItem");
                 await dialog;
                 Assert.Equal("Letter of engagement.docx", (await _web.GetDocumentDetails(1)).Name);
-
-                // A rename the service refuses, of a document it no longer holds, keeps the dialog open.
-                dialog = Ui.OnDialog<RenameDocument>(async form =>
-                {
-                    await Save(form, "txtDocumentName", "Memo", "btnSaveName", "The document could not be renamed to 'Memo.docx'.");
-                    Ui.Click(form, "btnClose");
-                });
-                new RenameDocument(new DocumentListModel { DocumentId = 99, MatterId = 1, DocumentName = "Removed.docx" }).ShowDialog();
-                await dialog;
             });
         }
 
